@@ -75,11 +75,12 @@ namespace Mercaderia
             i = 0;
         }
 
-        public void Preliminar(DataTable dt, IWin32Window win, Obj_Mercaderia m, Obj_Despacho d, Obj_Empresa em)
+        public void Preliminar(DataTable dt, IWin32Window win, Obj_Mercaderia m, Obj_Despacho d, Obj_Bodega b, Obj_Empresa em)
         {
             this.m = m;
             this.d = d;
             this.productos = dt;
+            this.b = b;
             this.em = em;
             this.cantidad_registros = productos.Rows.Count;
             try
