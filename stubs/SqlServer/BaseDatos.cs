@@ -71,6 +71,9 @@ static class BaseDatos
             sql = Regex.Replace(sql, @"\b(n?(?:var)?char|n?text)\b(\s*\(\s*(?:\d+|max)\s*\))?", "$0 collate nocase", Op);
             sql = Regex.Replace(sql, @"\(\s*max\s*\)", "", Op);
         }
+        else
+            // A text literal compares without regard to case, even against a value with no collation.
+            sql = Regex.Replace(sql, @"(?<![xX])'(?:[^']|'')*'", "$0 collate nocase");
         return sql;
     }
 

@@ -1,0 +1,27 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Mercaderia.Tests
+{
+    public class ConexionTests
+    {
+        [Fact]
+        public void Con_el_login_correcto_la_conexion_abre()
+        {
+            Ayuda.Conectar();
+            S_ConexionBD.getConexion().Open();
+            Assert.Equal(ConnectionState.Open, S_ConexionBD.getConexion().State);
+            S_ConexionBD.getConexion().Close();
+        }
+
+        [Fact]
+        public void Una_contrasena_mala_da_el_mensaje_y_limpia_la_conexion()
+        {
+            S_ConexionBD.Desconectar();
+            Exception e = Assert.Throws<Exception>(() => StaticHelper.setConexion(Ayuda.Datos("otra")));
+            Assert.StartsWith("Error al conectar, verifique su nombre de usuario y contraseña.", e.Message);
+            Assert.Null(S_ConexionBD.getConexion());
+        }
+    }
+}
