@@ -448,7 +448,7 @@ namespace Mercaderia
                 {                    
                     G_DetalleEgreso g_DetalleEgreso = (G_DetalleEgreso)this.obj;
                     g_DetalleEgreso.setCodEntrega(dataGridView.SelectedCells[0].OwningRow.Cells["Código Egreso"].Value.ToString());
-                    this.Dispose();
+                    this.BeginInvoke(new MethodInvoker(this.Dispose));
                 }//termina clase G_DetalleEgreso
             }
             catch { }

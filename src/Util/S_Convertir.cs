@@ -16,11 +16,14 @@ namespace Util
                 if (columna.Visible)
                     ancho += columna.Width;
 
-            if (grilla.Columns.Count > 0 && ancho < grilla.ClientSize.Width - grilla.RowHeadersWidth - SystemInformation.VerticalScrollBarWidth)
+            int disponible = grilla.ClientSize.Width - grilla.RowHeadersWidth - SystemInformation.VerticalScrollBarWidth;
+            if (ancho > 0 && ancho < disponible)
             {
+                // El espacio que sobra se reparte en proporción al ancho de cada columna.
+                grilla.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                 foreach (DataGridViewColumn columna in grilla.Columns)
-                    columna.FillWeight = columna.Width;
-                grilla.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+                    if (columna.Visible)
+                        columna.Width = columna.Width * disponible / ancho;
             }
         }
     }
