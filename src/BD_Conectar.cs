@@ -12,7 +12,6 @@ namespace Mercaderia
         {
             S_ConexionBD.setConnectionStringBuilder(datos);
             S_ConexionBD.getConexion();
-            StaticHelper.DatosConexion = datos;
         }
     }
 }
