@@ -33,7 +33,7 @@ trap 'kill $servidor 2>/dev/null' EXIT
 for i in $(seq 60); do (echo >/dev/tcp/127.0.0.1/$puerto) 2>/dev/null && break; sleep 0.5; done
 
 if [ "$modo" = test ]; then
-    xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/Mercaderia.Tests.csproj -c Release --no-build 2>&1 | tee /tmp/mercaderia-test.log
+    timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/Mercaderia.Tests.csproj -c Release --no-build 2>&1 | tee /tmp/mercaderia-test.log
     estado=${PIPESTATUS[0]}
     # The closing line in the plain form: N passed, N failed.
     sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' /tmp/mercaderia-test.log | tail -1
