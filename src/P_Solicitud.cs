@@ -126,6 +126,7 @@ namespace Mercaderia
                     printDoc.DefaultPageSettings = this.pgSettings;
                     printDoc.PrinterSettings = printDg.PrinterSettings;
                     printDoc.DocumentName = "Solicitud de Mercadería N°" + d.Cod_Despacho;
+                    printDoc.PrintController = new S_ControladorImpresion();
                     printDoc.Print();
                 }
             }
