@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 modo=${1:-start}
 
 faltan=""
-for p in mono-complete xvfb xauth cups printer-driver-cups-pdf; do
+for p in mono-complete xvfb xauth cups printer-driver-cups-pdf poppler-utils; do
     dpkg -s "$p" >/dev/null 2>&1 || faltan="$faltan $p"
 done
 if [ -n "$faltan" ]; then

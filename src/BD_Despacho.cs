@@ -95,7 +95,7 @@ namespace Mercaderia
                     comando.Parameters.AddWithValue("@rutDestinatario", m.RutDestinatario);
                     comando.Parameters.AddWithValue("@direccion", m.DireccionDestinatario);
                     comando.Parameters.AddWithValue("@comuna", m.ComunaDestinatario);
-                    comando.Parameters.AddWithValue("@chofer", m.Chofer);
+                    comando.Parameters.AddWithValue("@chofer", string.IsNullOrEmpty(m.Chofer) ? (object)DBNull.Value : m.Chofer);
                     comando.Parameters.AddWithValue("@rutChofer", m.RutChofer);
                     comando.Parameters.AddWithValue("@patente", m.PatenteChofer);
                     comando.Parameters.AddWithValue("@rutEmpresa", em.RutCompleto);

@@ -69,8 +69,8 @@ namespace Mercaderia.Tests
         }
 
         /// <summary>
-        /// Runs the action while answering each message box (its text is kept) and, when a file is asked
-        /// for, giving it this file.
+        /// Runs the action while answering each message box (its text is kept), accepting the print dialog
+        /// and, when a file is asked for, giving it this file.
         /// </summary>
         public static List<string> Responder(Action accion, string archivo = null)
         {
@@ -86,12 +86,17 @@ namespace Mercaderia.Tests
                         mensajes.Add((string)f.GetType().GetField("msgbox_text", privado).GetValue(f));
                         f.Close();
                     }
-                    else if (f.GetType().Name == "DialogForm" && archivo != null)
+                    else if (f.GetType().Name == "DialogForm")
                     {
                         object dialogo = f.GetType().GetField("owner", privado).GetValue(f);
-                        ComboBox nombre = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", privado).GetValue(dialogo);
-                        nombre.Text = archivo;
-                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", privado).Invoke(dialogo, new object[] { null, EventArgs.Empty });
+                        if (dialogo is PrintDialog)
+                            ((Button)typeof(PrintDialog).GetField("accept_button", privado).GetValue(dialogo)).PerformClick();
+                        else if (archivo != null)
+                        {
+                            ComboBox nombre = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", privado).GetValue(dialogo);
+                            nombre.Text = archivo;
+                            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", privado).Invoke(dialogo, new object[] { null, EventArgs.Empty });
+                        }
                     }
                 }
             };

@@ -1,7 +1,10 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing.Printing;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Obj_Compras;
 using Xunit;
@@ -51,7 +54,6 @@ namespace Mercaderia.Tests
             Ayuda.Control<TextBox>(g, "textBox_solicitante").Text = "Ana Rojas";
             Ayuda.Control<TextBox>(g, "textBox_destinatario").Text = palabra;
             Ayuda.Control<TextBox>(g, "textBox_rutDestinatario").Text = "12.345.678";
-            Ayuda.Control<ComboBox>(g, "comboBox_chofer").Text = "Pedro Soto";
             Ayuda.Control<TextBox>(g, "textBox_motivo").Text = "Reposición";
             g.setProducto("1", "Aceite vegetal", "1,0000", "LT", "", "BOX PALET", "12,00");
             g.setProducto("3", "Azúcar granulada", "5,0000", "KG", "", "NINGUNO", "1");
@@ -66,6 +68,7 @@ namespace Mercaderia.Tests
             Assert.Equal(palabra, despacho["Destinatario"]);
             Assert.Equal("12345678", despacho["Rut Destinatario"]);
             Assert.Equal("Comercial del Sur", despacho["Empresa"]);
+            Assert.Equal(DBNull.Value, despacho["Chofer"]);
             DataTable productos = new BD_Despacho().getProductosDespacho(numero);
             Assert.Equal(new[] { "BOX PALET", "NINGUNO" }, productos.Rows.Cast<DataRow>().Select(p => p["Embalaje"].ToString()));
             Assert.Equal(24.0, Convert.ToDouble(productos.Rows[0]["Total Producto"]));
@@ -108,6 +111,36 @@ namespace Mercaderia.Tests
 
             Assert.Equal(3, controlador.GetPreviewPageInfo().Length);
             vista.Dispose();
+        }
+
+        [Fact]
+        public void Imprimir_escribe_la_solicitud_en_la_impresora_PDF()
+        {
+            Ayuda.Conectar();
+            P_Solicitud p = new P_Solicitud();
+            DataTable dt = p.getDTProductos();
+            dt.Rows.Add(3, "Azúcar granulada", "", "7,00", "5,0000", "KG", "7");
+            Obj_Mercaderia m = new Obj_Mercaderia { NombreSolicitante = "Ana", Destinatario = "Juan", RutDestinatario = "12345678", DireccionDestinatario = "Calle 1", ComunaDestinatario = "Osorno", Chofer = "Pedro", RutChofer = "9876543", PatenteChofer = "AB1234" };
+            string carpeta = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            Directory.CreateDirectory(carpeta);
+            string[] antes = Directory.GetFiles(carpeta, "*.pdf");
+
+            Ayuda.Responder(() => p.Imprimir(dt, m, new Obj_Despacho { Cod_Despacho = 4711, FechaEgreso = DateTime.Today, Motivo = "Prueba" },
+                new Obj_Bodega { Descripcion = "Bodega Central" }, new Obj_Empresa { RutCompleto = "76543210", Nombre_Fantasia = "Comercial del Sur" }));
+
+            string texto = "";
+            for (int espera = 0; espera < 60 && !texto.Contains("Solicitud"); espera++)
+            {
+                Thread.Sleep(500);
+                foreach (string pdf in Directory.GetFiles(carpeta, "*.pdf").Except(antes))
+                {
+                    Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    texto = pdftotext.StandardOutput.ReadToEnd();
+                    pdftotext.WaitForExit();
+                }
+            }
+            Assert.Contains("Solicitud de Mercadería N°4711", texto);
+            Assert.Matches(@"Azúcar granulada\s+7\s", texto);
         }
     }
 }
