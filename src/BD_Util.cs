@@ -39,8 +39,7 @@ namespace Mercaderia
                 condicion = filtro;
             else if (!filtro.Equals(""))
             {
-                // G_Buscador4 duplica las comillas para el SQL armado; el parámetro lleva el texto tal cual.
-                comando.Parameters.AddWithValue("@palabra", "%" + filtro.Replace("''", "'") + "%");
+                comando.Parameters.AddWithValue("@palabra", "%" + filtro + "%");
                 foreach (string columna in getNombreColumnas(metodo))
                     condicion += (condicion.Equals("") ? " and ([" : " or [") + columna + "] like @palabra";
                 condicion += ")";

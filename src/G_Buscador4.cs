@@ -156,10 +156,6 @@ namespace Mercaderia
                 else
                     this.dataGridView_resultadosAvanzados.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
                     
-                this.textBox_buscarRapido.Text = this.textBox_buscarRapido.Text.Replace("'", "''");
-                this.textBox_buscar1.Text = this.textBox_buscar1.Text.Replace("'", "''");
-                this.textBox_buscar2.Text = this.textBox_buscar2.Text.Replace("'", "''");
-                this.textBox_buscar3.Text = this.textBox_buscar3.Text.Replace("'", "''");
 
                 if (this.tipo == S_BusquedaEnum.Tipo.Ofrece || this.tipo == S_BusquedaEnum.Tipo.Ofrece_Proveedor)
                 {
@@ -235,7 +231,7 @@ namespace Mercaderia
                     new Util.S_Convertir().FillAllCells(this.dataGridView_resultadosAvanzados, false);
                 }
             }
-            catch { }
+            catch (Exception ex) { new Util.S_Excepcion("E", "No se pudo realizar la búsqueda.\n\n" + ex.Message); }
             finally
             {
                 this.Cursor = Cursors.Default;
@@ -255,9 +251,9 @@ namespace Mercaderia
             String filtro = "";
             String operador = "";
             
-            this.textBox_buscar1.Text = this.textBox_buscar1.Text.Replace("'", "''").Trim();
-            this.textBox_buscar2.Text = this.textBox_buscar2.Text.Replace("'", "''").Trim();
-            this.textBox_buscar3.Text = this.textBox_buscar3.Text.Replace("'", "''").Trim();
+            this.textBox_buscar1.Text = this.textBox_buscar1.Text.Trim();
+            this.textBox_buscar2.Text = this.textBox_buscar2.Text.Trim();
+            this.textBox_buscar3.Text = this.textBox_buscar3.Text.Trim();
 
             if (this.comboBox_buscar1.Text.Contains("Rut"))
                 this.textBox_buscar1.Text = this.textBox_buscar1.Text.Replace(".", "").Replace(" ", "");
@@ -269,19 +265,19 @@ namespace Mercaderia
             if (!this.textBox_buscar1.Text.Equals(""))
             {
                 if (this.comboBox_operador1.Text.Equals("Contiene"))
-                    operador = " like '%" + this.textBox_buscar1.Text + "%' ";
+                    operador = " like '%" + this.textBox_buscar1.Text.Replace("'", "''") + "%' ";
                 else if (this.comboBox_operador1.Text.Equals("Igual a"))
-                    operador = " = '" + this.textBox_buscar1.Text + "' ";
+                    operador = " = '" + this.textBox_buscar1.Text.Replace("'", "''") + "' ";
                 else if (this.comboBox_operador1.Text.Equals("Mayor que"))
-                    operador = " > '" + this.textBox_buscar1.Text.Replace(",", ".") + "'";
+                    operador = " > '" + this.textBox_buscar1.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador1.Text.Equals("Mayor o igual que"))
-                    operador = " >= '" + this.textBox_buscar1.Text.Replace(",", ".") + "'";
+                    operador = " >= '" + this.textBox_buscar1.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador1.Text.Equals("Menor que"))
-                    operador = " < '" + this.textBox_buscar1.Text.Replace(",", ".") + "'";
+                    operador = " < '" + this.textBox_buscar1.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador1.Text.Equals("Menor o igual que"))
-                    operador = " <= '" + this.textBox_buscar1.Text.Replace(",", ".") + "'";
+                    operador = " <= '" + this.textBox_buscar1.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador1.Text.Equals("Distinto de"))
-                    operador = " <> '" + this.textBox_buscar1.Text.Replace(",", ".") + "'";
+                    operador = " <> '" + this.textBox_buscar1.Text.Replace("'", "''").Replace(",", ".") + "'";
                 
                 filtro += " and [" + this.comboBox_buscar1.Text + "]" + operador;
             }
@@ -289,19 +285,19 @@ namespace Mercaderia
             if (!this.textBox_buscar2.Text.Equals(""))
             {
                 if (this.comboBox_operador2.Text.Equals("Contiene"))
-                    operador = " like '%" + this.textBox_buscar2.Text + "%' ";
+                    operador = " like '%" + this.textBox_buscar2.Text.Replace("'", "''") + "%' ";
                 else if (this.comboBox_operador2.Text.Equals("Igual a"))
-                    operador = " = '" + this.textBox_buscar2.Text + "' ";
+                    operador = " = '" + this.textBox_buscar2.Text.Replace("'", "''") + "' ";
                 else if (this.comboBox_operador2.Text.Equals("Mayor que"))
-                    operador = " > '" + this.textBox_buscar2.Text.Replace(",", ".") + "'";
+                    operador = " > '" + this.textBox_buscar2.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador2.Text.Equals("Mayor o igual que"))
-                    operador = " >= '" + this.textBox_buscar2.Text.Replace(",", ".") + "'";
+                    operador = " >= '" + this.textBox_buscar2.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador2.Text.Equals("Menor que"))
-                    operador = " < '" + this.textBox_buscar2.Text.Replace(",", ".") + "'";
+                    operador = " < '" + this.textBox_buscar2.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador2.Text.Equals("Menor o igual que"))
-                    operador = " <= '" + this.textBox_buscar2.Text.Replace(",", ".") + "'";
+                    operador = " <= '" + this.textBox_buscar2.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador2.Text.Equals("Distinto de"))
-                    operador = " <> '" + this.textBox_buscar2.Text.Replace(",", ".") + "'";
+                    operador = " <> '" + this.textBox_buscar2.Text.Replace("'", "''").Replace(",", ".") + "'";
                 
                 filtro += " and [" + this.comboBox_buscar2.Text + "]" + operador;
             }
@@ -309,19 +305,19 @@ namespace Mercaderia
             if (!this.textBox_buscar3.Text.Equals(""))
             {
                 if (this.comboBox_operador3.Text.Equals("Contiene"))
-                    operador = " like '%" + this.textBox_buscar3.Text + "%' ";
+                    operador = " like '%" + this.textBox_buscar3.Text.Replace("'", "''") + "%' ";
                 else if (this.comboBox_operador3.Text.Equals("Igual a"))
-                    operador = " = '" + this.textBox_buscar3.Text + "' ";
+                    operador = " = '" + this.textBox_buscar3.Text.Replace("'", "''") + "' ";
                 else if (this.comboBox_operador3.Text.Equals("Mayor que"))
-                    operador = " > '" + this.textBox_buscar3.Text.Replace(",", ".") + "'";
+                    operador = " > '" + this.textBox_buscar3.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador3.Text.Equals("Mayor o igual que"))
-                    operador = " >= '" + this.textBox_buscar3.Text.Replace(",", ".") + "'";
+                    operador = " >= '" + this.textBox_buscar3.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador3.Text.Equals("Menor que"))
-                    operador = " < '" + this.textBox_buscar3.Text.Replace(",", ".") + "'";
+                    operador = " < '" + this.textBox_buscar3.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador3.Text.Equals("Menor o igual que"))
-                    operador = " <= '" + this.textBox_buscar3.Text.Replace(",", ".") + "'";
+                    operador = " <= '" + this.textBox_buscar3.Text.Replace("'", "''").Replace(",", ".") + "'";
                 else if (this.comboBox_operador3.Text.Equals("Distinto de"))
-                    operador = " <> '" + this.textBox_buscar3.Text.Replace(",", ".") + "'";
+                    operador = " <> '" + this.textBox_buscar3.Text.Replace("'", "''").Replace(",", ".") + "'";
                 
                 filtro += " and [" + this.comboBox_buscar3.Text + "]" + operador;
             }
@@ -451,7 +447,7 @@ namespace Mercaderia
                     this.BeginInvoke(new MethodInvoker(this.Dispose));
                 }//termina clase G_DetalleEgreso
             }
-            catch { }
+            catch (Exception ex) { new Util.S_Excepcion("E", "No se pudo elegir el registro.\n\n" + ex.Message); }
         }
         #endregion
         #region Diseñador

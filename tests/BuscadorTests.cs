@@ -65,8 +65,13 @@ namespace Mercaderia.Tests
             Assert.Equal(1, grilla.RowCount);
             Assert.Equal("D'" + palabra, grilla.Rows[0].Cells["Producto"].Value);
             Assert.StartsWith("1 Resultados", Ayuda.Control<GroupBox>(b, "groupBox4").Text);
+            Ayuda.Control<Button>(b, "button_buscarRapido").PerformClick();
+            Assert.Equal("D'" + palabra, Ayuda.Control<TextBox>(b, "textBox_buscarRapido").Text);
+            Assert.Equal(1, grilla.RowCount);
 
-            grilla = Avanzada(b, "Producto", "Contiene", palabra.ToUpper(), "Unidad de Medida", "Igual a", "KG");
+            grilla = Avanzada(b, "Producto", "Contiene", "d'" + palabra.ToUpper(), "Unidad de Medida", "Igual a", "KG");
+            Assert.Equal(1, grilla.RowCount);
+            Ayuda.Control<Button>(b, "button_buscarAvanzado").PerformClick();
             Assert.Equal(1, grilla.RowCount);
             b.Dispose();
         }
