@@ -78,10 +78,14 @@ namespace Mercaderia
                     catch (SqlException e)
                     {
                         // Error number 18488 is rethrown unchanged and keeps the connection
-                        // string. Every other failure clears both fields, so the next call returns
+                        // string, so a new password can be set on it; the failed connection is
+                        // dropped. Every other failure clears both fields, so the next call returns
                         // null until a new string is set.
                         if (e.Number == 18488)
+                        {
+                            ConexionSQL = null;
                             throw e;
+                        }
                         else
                         {
                             // error de conexion
@@ -128,7 +132,10 @@ namespace Mercaderia
                     catch (SqlException e)
                     {
                         if (e.Number == 18488)
+                        {
+                            ConexionSQL2 = null;
                             throw e;
+                        }
                         else
                         {
                             // error de conexion
@@ -169,7 +176,7 @@ namespace Mercaderia
         }
 
         /// <summary>
-        /// Clears the string and disposes only the first connection; ConexionSQL2 keeps its value.
+        /// Clears the string and disposes both connections.
         /// </summary>
         public static void Desconectar()
         {
@@ -179,6 +186,9 @@ namespace Mercaderia
                 if (ConexionSQL != null)
                     ConexionSQL.Dispose();
                 ConexionSQL = null;
+                if (ConexionSQL2 != null)
+                    ConexionSQL2.Dispose();
+                ConexionSQL2 = null;
             }
             catch
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Util;
 using Xunit;
 
 namespace Mercaderia.Tests
@@ -22,6 +23,19 @@ namespace Mercaderia.Tests
             Exception e = Assert.Throws<Exception>(() => StaticHelper.setConexion(Ayuda.Datos("otra")));
             Assert.StartsWith("Error al conectar, verifique su nombre de usuario y contraseña.", e.Message);
             Assert.Null(S_ConexionBD.getConexion());
+        }
+
+        [Fact]
+        public void Tras_desconectar_la_segunda_conexion_toma_el_nuevo_login()
+        {
+            Ayuda.Conectar();
+            S_ConexionBD.getConexion2();
+            S_ConexionBD.Desconectar();
+            Obj_Conectar otra = Ayuda.Datos();
+            otra.Base_Datos = "Otra";
+            S_ConexionBD.setConnectionStringBuilder(otra);
+            Assert.Equal("Otra", S_ConexionBD.getConexion2().Database);
+            S_ConexionBD.Desconectar();
         }
     }
 }
