@@ -308,7 +308,7 @@ namespace Mercaderia
                 fuente9, color, getRectangleF(coordenada6, PosicionY, R - coordenada6, altoLetra));
                 this.i++;
                 j++;
-                PosicionY += altoSansSerif * fuente10.Size;
+                PosicionY += altoLetra;
             }
             j = 0;
 

@@ -173,6 +173,8 @@ namespace Mercaderia
             {
                 components.Dispose();
             }
+            if (disposing && (splashTimer != null))
+                splashTimer.Dispose();
             base.Dispose(disposing);
         }
 
