@@ -46,15 +46,15 @@ namespace Mercaderia
             new BD_Conectar().Conectar(con);
         }
 
-        static Obj_Conectar k;
+        static Obj_Conectar datosConexion;
 
         /// <summary>
         /// Datos de conexion enviados por la dll
         /// </summary>
         public static Obj_Conectar DatosConexion
         {
-            get { return StaticHelper.k; }
-            set { StaticHelper.k = value; }
+            get { return StaticHelper.datosConexion; }
+            set { StaticHelper.datosConexion = value; }
         }
         #endregion
     }
