@@ -133,8 +133,7 @@ namespace Mercaderia
             catch (Exception ex)
             {
                 // The caller gets the original failure as InnerException.
-                Exception exx = new Exception("Ocurrió un problema al intentar imprimir", ex);
-                throw exx;
+                throw new Exception("Ocurrió un problema al intentar imprimir", ex);
             }
         }
 
@@ -325,7 +324,7 @@ namespace Mercaderia
             // More pages while nro_hoja < rows / 40. With 85 rows: pages 1 and 2 continue and page
             // 3 stops (3 ≥ 2.125). With 80 rows there are 2 pages. With 0 rows, one page with
             // header and signatures only.
-            if (this.nro_hoja < (float)this.cantidad_registros / (float)40)
+            if (this.nro_hoja < (float)this.cantidad_registros / 40)
             {
                 e.HasMorePages = true;
                 this.nro_hoja++;
